@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class flyCounter : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        var hasVisited = GameManager.Instance.HasVisitedAttic;
+        GameManager.Instance.HasVisitedAttic = true;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
