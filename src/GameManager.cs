@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
     {
         this._stats[metric] += amount;
 
-        if ((int) metric <= 0)
+        if (this._stats[metric] <= 0)
         {
             GameOver(metric);
         }
@@ -95,6 +95,7 @@ public class GameManager : MonoBehaviour
             return true;
         }
 
+        actionsLeftToday = ACTIONS_PER_DAY;
         RefreshScenarios(isDayEnd: true);
 
         return false;
@@ -119,5 +120,9 @@ public class GameManager : MonoBehaviour
 
     private void RefreshScenarios(bool isDayEnd = false)
     {
+        if (isDayEnd)
+        {
+            ScenarioManager.RefreshMissions();
+        }
     }
 }
