@@ -147,7 +147,7 @@ public static class Game
         return go;
     }
 
-    static Scenario Asset(string name, string scene, TimerLengths timer, Metrics reward, Rooms room)
+    public static Scenario Asset(string name, string scene, TimerLengths timer, Metrics reward, Rooms room)
     {
         var scenario = new Scenario { name = name };
         Set(scenario, "_sceneName", scene);

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -20,6 +21,9 @@ public abstract class GameTest
     protected static GameManager Manager => GameManager.Instance;
 
     protected static GameObject Find(string name) => Game.Find(name);
+
+    protected static object Field(object target, string name) =>
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
     protected static string[] Played() => Find("SoundManager").GetComponent<AudioSource>().played.Select(clip => clip.name).ToArray();
 
