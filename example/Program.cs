@@ -60,7 +60,7 @@ public static class Program
         foreach (var c in go.GetComponents<Component>())
         {
             Console.WriteLine("  " + c.GetType().Name);
-            for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
+            for (var t = c.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
@@ -75,6 +75,7 @@ public static class Program
         null => "null",
         Object o => o == null ? "null" : o.name,
         string s => s,
+        LayerMask mask => mask.value.ToString(),
         IDictionary d => "{" + string.Join(", ", d.Keys.Cast<object>().Select(k => Format(k) + ": " + Format(d[k]))) + "}",
         IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]",
         _ => Convert.ToString(value, CultureInfo.InvariantCulture)

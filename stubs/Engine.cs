@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: the frame step, scene loading, contacts, time and input.
+// Stand-in for the Unity engine and Standard Assets' CrossPlatformInputManager: the frame step, scene loading,
+// contacts, time and input.
 // Engine is the stand-in's own handle for the example and the tests; the other types carry Unity's names.
 using System;
 using System.Collections.Generic;
