@@ -25,7 +25,9 @@ public abstract class GameTest
     protected static object Field(object target, string name) =>
         target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 
-    protected static string[] Played() => Find("SoundManager").GetComponent<AudioSource>().played.Select(clip => clip.name).ToArray();
+    protected static AudioSource Speaker => Find("SoundManager").GetComponent<AudioSource>();
+
+    protected static string[] Played() => Speaker.played.Select(clip => clip.name).ToArray();
 
     protected static void ToAttic()
     {

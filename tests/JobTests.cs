@@ -22,7 +22,7 @@ public class JobTests : GameTest
         Find("Menu").SendMessage("loadFirstLevel");
         Assert.NotNull(Find("Attic"));
         Assert.Null(Find("Menu"));
-        Assert.False(Find("SoundManager").GetComponent<AudioSource>().isPlaying);
+        Assert.False(Speaker.isPlaying);
     }
 
     [Fact]
@@ -51,7 +51,7 @@ public class JobTests : GameTest
         Assert.NotNull(Find("Bottles"));
         Assert.Same(beer, ScenarioManager.Instance.LoadedScenario);
         Assert.DoesNotContain(beer, ScenarioManager.Instance.LiveMissionCache);
-        Assert.False(Find("SoundManager").GetComponent<AudioSource>().isPlaying);
+        Assert.False(Speaker.isPlaying);
     }
 
     [Fact]
@@ -229,7 +229,7 @@ public class JobTests : GameTest
         Touch("Sad housemate", "spider(Clone)");
         Assert.True(Anim("Sad housemate").GetBool("spit") && Anim("spider(Clone)").GetBool("Curl"));
         Assert.False(Find("spider(Clone)").active);
-        Assert.False(Find("SoundManager").GetComponent<AudioSource>().isPlaying);
+        Assert.False(Speaker.isPlaying);
     }
 
     [Fact]
@@ -256,7 +256,7 @@ public class JobTests : GameTest
         sound.PlaySFXSound(35, 1);
         Assert.Equal(new[] { "sfx 34" }, Played());
         sound.StopAllSounds();
-        Assert.False(Find("SoundManager").GetComponent<AudioSource>().isPlaying);
+        Assert.False(Speaker.isPlaying);
     }
 
     [Fact]
