@@ -70,7 +70,7 @@ public static class Game
 
         Engine.RegisterScene("Kitchen", () =>
         {
-            Room(dishes);
+            Room(dishes, spider);
             var happy = Make("Happy housemate", 6, -3);
             happy.SetActive(false);
             var plates = Make("Plates", -3, -3);
@@ -88,7 +88,7 @@ public static class Game
 
         Engine.RegisterScene("Lounge", () =>
         {
-            Room(beer);
+            Room(beer, spider);
             var happy = Make("Happy housemate", 6, -3);
             happy.SetActive(false);
             var sad = Make("Sad housemate", 6, -3);
@@ -114,9 +114,9 @@ public static class Game
         }
     }
 
-    static void Room(Scenario scenario)
+    static void Room(Scenario scenario, GameObject spider)
     {
-        Add<LevelManager>(Make("LevelManager"), "scenario", scenario, "spawn", Make("Spawn", 0, -3).transform);
+        Add<LevelManager>(Make("LevelManager"), "scenario", scenario, "spawn", Make("Spawn", 0, -3).transform, "playerPrefab", spider);
         Wall("Floor", 0, -4, 20, 1).layer = 8;
         Wall("Left Wall", -10, 0, 1, 9);
         Wall("Right Wall", 10, 0, 1, 9);

@@ -11,6 +11,7 @@ public class LevelManager : MonoBehaviour
     public float loseTailTime = 2f;
     public Scenario scenario;
     public Transform spawn;
+    public GameObject playerPrefab;
 
     private float timer;
     private float tailTimer = 999f;
@@ -32,7 +33,7 @@ public class LevelManager : MonoBehaviour
 
         if (GameManager.Instance == null)
         {
-            gameObject.AddComponent<GameManager>();
+            new GameObject("GameManager").AddComponent<GameManager>().PlayerPrefab = playerPrefab;
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -78,6 +79,16 @@ public class JobTests : GameTest
         Game.Wait(0.2f);
         Assert.NotNull(Find("Attic"));
         Assert.Equal(3, Manager.Stats[Metrics.Cleanliness]);
+
+        Object.Destroy(Find("GameManager"));
+        SceneManager.LoadScene("Kitchen", LoadSceneMode.Single);
+        Game.Wait(0.04f);
+        Assert.Equal(Find("Spawn").transform.position, Find("spider(Clone)").transform.position);
+        Touch("Sponge", "Plates");
+        Game.Wait(2.1f);
+        Assert.NotNull(Find("Attic"));
+        Assert.True(LevelManager.Instance == null);
+        Assert.Equal(1, Manager.Stats[Metrics.Cleanliness]);
     }
 
     [Fact]
