@@ -72,14 +72,14 @@ public class attributesSetter : MonoBehaviour
 
     void UpdateAttributes(float clean, float safety, float noise, float atmosphere)
     {
-        updateArm(this.arm1, (int)Mathf.RoundToInt(clean));
-        updateArm(this.arm2, (int)Mathf.RoundToInt(safety));
-        updateArm(this.arm3, (int)Mathf.RoundToInt(noise));
-        updateArm(this.arm4, (int)Mathf.RoundToInt(atmosphere));
+        updateArm(this.arm1, Mathf.RoundToInt(clean));
+        updateArm(this.arm2, Mathf.RoundToInt(safety));
+        updateArm(this.arm3, Mathf.RoundToInt(noise));
+        updateArm(this.arm4, Mathf.RoundToInt(atmosphere));
 
         float allAverage = Mathf.Ceil(clean + noise + safety + atmosphere) / 4;
 
-        updateArm(this.arm5, (int)Mathf.RoundToInt(allAverage));
+        updateArm(this.arm5, Mathf.RoundToInt(allAverage));
     }
 
     void updateArm(List<GameObject> whichArm, int attribute)
