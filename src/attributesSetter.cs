@@ -24,7 +24,6 @@ public class attributesSetter : MonoBehaviour
     {
         SoundManagement.Instance.PlayAmbienceSound(0, 0.5f);
         Debug.Log("help");
-        var scenarios = ScenarioManager.Instance._scenarios;
         float atmosphere; float cleanliness; float noise; float safety;
 
         GameManager.Instance.Stats.TryGetValue(Metrics.Atmosphere, out atmosphere);

@@ -6,7 +6,6 @@ public class flyCounter : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        var hasVisited = GameManager.Instance.HasVisitedAttic;
         GameManager.Instance.HasVisitedAttic = true;
     }
 
